@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class NumberConversion : MonoBehaviour
+{
+    private static NumberConversion _instance;
+    public static NumberConversion _Instance
+    {
+        get { return _instance; }
+    }
+    private void Awake()
+    {
+        if (_instance != null)
+        {
+            return;
+        }
+        _instance = this;
+    }
+
+    public string ConversionNumber(int number)
+    {
+        string str = number.ToString();
+        List<char> list = new List<char>();
+        int num = 0;
+        for (int i = str.Length - 1; i >=0 ; i--)
+        {
+            list.Add(str[i]);
+            num += 1;
+            if (num == 3 && i!=0)
+            {
+                num = 0;
+                list.Add(',');
+            }
+        }
+        string str2 = "";
+        for (int i = list.Count-1; i >=0; i--)
+        {
+            str2 += list[i].ToString();
+        }
+        return str2;
+    }
+    public int GetNumber(string str)
+    {
+        return int.Parse(str.Replace(",", ""));
+    }
+}
