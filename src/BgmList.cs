@@ -1,0 +1,7 @@
+/// <summary>
+/// 背景音乐列表
+/// </summary>
+public enum BgmList
+{
+    bgm
+}
