@@ -15,7 +15,7 @@ public class PropsRewardLightActioin : MonoBehaviour {
     }
     void Start()
     {
-
+        LightAction();
     }
 	// Update is called once per frame
 	void Update () {
