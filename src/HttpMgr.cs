@@ -22,7 +22,7 @@ public class HttpMgr : MonoBehaviour
     /// <summary>
     /// 基础路径
     /// </summary>
-    private string path = "https://api.game.example";
+    public string path = "https://api.game.example";
 
     /// <summary>
     /// The two flags settle which of the reply or the timeout comes first: whichever arrives second
