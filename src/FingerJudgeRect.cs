@@ -87,7 +87,7 @@ public class FingerJudgeRect : MonoBehaviour, IPointerEnterHandler,IPointerExitH
             // A tie between |dx| and |dy| counts as horizontal: (5, 5) gives Right.
             if (fx > 0)
             {
-                Debug.Log("light");
+                Debug.Log("right");
                 return FingerDirection.Right;
             }
             else
