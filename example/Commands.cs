@@ -19,6 +19,19 @@ namespace Example
         /// </summary>
         public static bool Run(string line)
         {
+            try
+            {
+                return Execute(line);
+            }
+            catch (FormatException)
+            {
+                Console.WriteLine("not a number in: " + line.Trim());
+                return true;
+            }
+        }
+
+        private static bool Execute(string line)
+        {
             string[] words = line.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0)
             {
