@@ -251,7 +251,9 @@ public class GameMgr : MonoBehaviour
                         // restored, which keeps the streak count and spawn maximum paired with
                         // that board.
                         maxNumBtnNum = PlayerPrefs.GetInt("LocalMaxNum");
+                        RandomProbability._Instance.UpdateRandom();
                         soundNum = PlayerPrefs.GetInt("LocalSoundNum");
+                        gameWindow.GetComponent<GameWindow>().ShowSoundTipsTitle();
                     }
                 }
                 else
@@ -1354,9 +1356,9 @@ public class GameMgr : MonoBehaviour
         //最大值和奖励
         int max = 0;
         // The board is rebuilt with its values sorted from smallest to largest, placed in x-major
-        // order so the small values fill the low columns first. Values of 0, and 15 or above, are
-        // dropped and leave those entries null in reviveList.
-        for (int i = 1; i < 15; i++)
+        // order so the small values fill the low columns first. Every value from 1 to 15 (the
+        // highest a game reaches) is kept.
+        for (int i = 1; i <= 15; i++)
         {
             for (int j = 0; j < numList.Count; j++)
             {
@@ -1393,7 +1395,7 @@ public class GameMgr : MonoBehaviour
         canOnClick = true;
         gameWindow.GetComponent<GameWindow>().Show();
         // CreateLocalAllNumBtn parses all 25 entries, so every cell has to hold a value from 1 to
-        // 14 here.
+        // 15 here.
         StartCoroutine(CreateLocalAllNumBtn(reviveList));
         JudgeFingerTip(1);
     }
