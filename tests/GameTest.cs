@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using AndroidHost;
 using Example;
@@ -50,6 +51,21 @@ namespace Tests
             PlayerLoop.Reset();
             Host.Reset();
             Load(scene);
+        }
+
+        /// <summary>
+        /// A returning player's saved game: tutorial done, the board (cell i is column i / 5, row
+        /// i % 5), maximum and streak in PlayerPrefs; Main loads and PlayBtn restores it.
+        /// </summary>
+        protected void PlaySavedGame(IEnumerable<int> cells, int max, int streak)
+        {
+            PlayerPrefs.SetString("NoviceGuidance", "False");
+            PlayerPrefs.SetInt("NewPlayer", 0);
+            PlayerPrefs.SetString("LocalNumData", string.Join(",", cells));
+            PlayerPrefs.SetInt("LocalMaxNum", max);
+            PlayerPrefs.SetInt("LocalSoundNum", streak);
+            Load("Main");
+            Run("click PlayBtn", "wait 0.5");
         }
 
         protected void Run(params string[] commands)

@@ -29,13 +29,8 @@ namespace Tests
 
         protected void PlaySaved(int[] cells, int max = 11, int streak = 0)
         {
-            PlayerPrefs.SetString("NoviceGuidance", "False");
-            PlayerPrefs.SetInt("NewPlayer", 0);
-            PlayerPrefs.SetString("LocalNumData", string.Join(",", cells));
-            PlayerPrefs.SetInt("LocalMaxNum", max);
-            PlayerPrefs.SetInt("LocalSoundNum", streak);
-            Load("Main");
-            Run("click PlayBtn", "wait 1.5");
+            PlaySavedGame(cells, max, streak);
+            Run("wait 1");
         }
 
         /// <summary>

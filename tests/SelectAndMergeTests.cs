@@ -13,12 +13,7 @@ namespace Tests
         /// </summary>
         private void PlaySavedBoard(int max, int streak, params int[][] columns)
         {
-            PlayerPrefs.SetString("NoviceGuidance", "False");
-            PlayerPrefs.SetString("LocalNumData", string.Join(",", columns.SelectMany(c => c)));
-            PlayerPrefs.SetInt("LocalMaxNum", max);
-            PlayerPrefs.SetInt("LocalSoundNum", streak);
-            Load("Main");
-            Run("click PlayBtn", "wait 0.5");
+            PlaySavedGame(columns.SelectMany(c => c), max, streak);
         }
 
         private static NumBtn Tile(int x, int y)

@@ -1,4 +1,4 @@
-using UnityEngine;
+using System.Linq;
 
 namespace Tests
 {
@@ -14,12 +14,7 @@ namespace Tests
         protected void PlayWithStreakOfEight()
         {
             UnityEngine.Random.InitState(7);
-            PlayerPrefs.SetString("NoviceGuidance", "False");
-            PlayerPrefs.SetString("LocalNumData", Board);
-            PlayerPrefs.SetInt("LocalMaxNum", 3);
-            PlayerPrefs.SetInt("LocalSoundNum", 8);
-            Load("Main");
-            Run("click PlayBtn", "wait 0.5");
+            PlaySavedGame(Board.Split(',').Select(int.Parse), 3, 8);
         }
     }
 }
