@@ -10,11 +10,8 @@ namespace UnityEngine
         public float volume = 1;
         public List<string> played = new List<string>();
 
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
             played.Add(clip == null ? "Null" : clip.name);
         }
     }

@@ -1,30 +1,11 @@
-// Stand-in for Unity's Behaviour: a component that can be enabled and disabled.
+// Stand-in for Unity's Behaviour: a component the engine sends messages to.
 namespace UnityEngine
 {
     public class Behaviour : Component
     {
-        private bool m_Enabled = true;
-
-        public bool enabled
+        internal bool isActiveAndEnabled
         {
-            get { return m_Enabled; }
-            set
-            {
-                if (m_Enabled == value)
-                {
-                    return;
-                }
-                m_Enabled = value;
-                if (this is MonoBehaviour b)
-                {
-                    Engine.EnabledChanged(b);
-                }
-            }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return m_Enabled && !m_Destroyed && gameObject.activeInHierarchy; }
+            get { return !m_Destroyed && gameObject.activeInHierarchy; }
         }
     }
 }

@@ -157,7 +157,7 @@ namespace UnityEngine
                 b.m_Awoken = true;
                 Call(b, "Awake", null);
             }
-            if (b.enabled && !b.m_EnabledCalled && !b.m_Destroyed && b.gameObject.activeInHierarchy)
+            if (!b.m_EnabledCalled && !b.m_Destroyed && b.gameObject.activeInHierarchy)
             {
                 b.m_EnabledCalled = true;
                 Call(b, "OnEnable", null);
@@ -181,23 +181,6 @@ namespace UnityEngine
                         Call(b, "OnDisable", null);
                     }
                 }
-            }
-        }
-
-        internal static void EnabledChanged(MonoBehaviour b)
-        {
-            if (s_Building || !b.m_Awoken || b.m_Destroyed)
-            {
-                return;
-            }
-            if (b.enabled)
-            {
-                Wake(b);
-            }
-            else if (b.m_EnabledCalled)
-            {
-                b.m_EnabledCalled = false;
-                Call(b, "OnDisable", null);
             }
         }
 

@@ -12,10 +12,6 @@ namespace UnityEngine
         internal bool m_DontDestroy;
         private RectTransform m_Transform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -110,16 +106,6 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             return Engine.Find(name, false);
-        }
-
-        public void SendMessage(string methodName)
-        {
-            Engine.SendMessage(this, methodName, null, false);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            Engine.SendMessage(this, methodName, value, true);
         }
     }
 }

@@ -19,11 +19,6 @@ namespace UnityEngine
             return s_Random.Next(minInclusive, maxExclusive);
         }
 
-        public static float Range(float minInclusive, float maxInclusive)
-        {
-            return minInclusive + (maxInclusive - minInclusive) * value;
-        }
-
         /// <summary>
         /// A value from 0 to 1, both included.
         /// </summary>

@@ -7,15 +7,5 @@ namespace UnityEngine
         {
             get { return 1f / 60f; }
         }
-
-        public static float time
-        {
-            get { return (float)Engine.s_Time; }
-        }
-
-        public static int frameCount
-        {
-            get { return Engine.s_FrameCount; }
-        }
     }
 }

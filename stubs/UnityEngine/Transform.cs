@@ -56,7 +56,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return m_Parent; }
-            set { SetParent(value); }
         }
 
         /// <summary>
@@ -85,11 +84,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return m_Children[index];
-        }
-
-        public int GetSiblingIndex()
-        {
-            return Engine.Siblings(this).IndexOf(this);
         }
 
         public void SetSiblingIndex(int index)

@@ -11,10 +11,5 @@ namespace UnityEngine
         {
             m_Fields.Add(new KeyValuePair<string, string>(fieldName, value));
         }
-
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString());
-        }
     }
 }
