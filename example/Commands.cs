@@ -10,7 +10,8 @@ namespace Example
 {
     /// <summary>
     /// The host's part: what the phone's touch screen and the Android app would deliver, one
-    /// typed command a line. Each command but wait, look and quit is followed by one frame.
+    /// typed command a line. Click, tap, send, pause and resume are followed by one frame; a swipe
+    /// takes two.
     /// </summary>
     public static class Commands
     {
