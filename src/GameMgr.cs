@@ -409,6 +409,8 @@ public class GameMgr : MonoBehaviour
 
         //重置游戏数据
         ResetGameData();
+        //更新音效提示标题
+        gameWindow.GetComponent<GameWindow>().ShowSoundTipsTitle();
         //生成所有Num按钮
         StartCoroutine(CreateAllNumBtn());
     }

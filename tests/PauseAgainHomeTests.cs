@@ -36,6 +36,7 @@ namespace Tests
             Assert.Contains("ShowAd(4)", Host.Calls);
             Assert.Contains("umAgainGame()", Host.Calls);
             Assert.Equal(0, GameMgr._Instance.soundNum);
+            Assert.Equal("还差合成9次，即可获得道具。", GameObject.Find("SoundTips").GetComponent<Text>().text);
             Assert.Equal(3, GameMgr._Instance.maxNumBtnNum);
             Assert.All(Board(), n => Assert.InRange(n, 1, 3));
         }

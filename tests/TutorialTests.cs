@@ -82,6 +82,7 @@ namespace Tests
             Assert.False(Shown("BlackBg3"));
             Assert.NotEqual(FixedBoard, Board());
             Assert.All(Board(), n => Assert.InRange(n, 1, 3));
+            Assert.Equal("还差合成9次，即可获得道具。", Text("SoundTips"));
 
             Restart();
             Run("click PlayBtn", "wait 0.5");
