@@ -46,6 +46,9 @@ public class TipsTitleAction : MonoBehaviour
     public void ChangeShowTitleInfo(int i)
     {
         CancelInvoke("PlayChangeAction");
+        // A slide still running is stopped, so its completion can't advance past index i or
+        // schedule a second cycle.
+        text.transform.DOKill();
 
         index = i;
         // judge makes the next slide show index i itself instead of advancing past it.

@@ -28,12 +28,15 @@ public class WindowAction : MonoBehaviour
     /// 界面显示动画
     /// </summary>
     /// <param name="t">物体位置</param>
-    public void ShowWindowAction(Transform t)
+    /// <param name="scale">显示后的缩放</param>
+    public void ShowWindowAction(Transform t, float scale = 1)
     {
         t.gameObject.SetActive(true);
+        // A hide still running is stopped, so its completion can't deactivate the window again.
+        t.DOKill();
         // Always grows from zero scale, even if the window was already visible.
         t.localScale = new Vector3(0, 0, 0);
-        t.DOScale(1, actionTime);
+        t.DOScale(scale, actionTime);
     }
 
     /// <summary>
@@ -42,8 +45,8 @@ public class WindowAction : MonoBehaviour
     /// <param name="t">物体位置</param>
     public void HideWindowAction(Transform t)
     {
-        // Object is disabled only when the tween completes; a show started during it may be undone
-        // by this callback.
+        // Object is disabled only when the tween completes; a show started during it kills this
+        // tween first.
         t.DOScale(0, actionTime).OnComplete(()=> {
             t.gameObject.SetActive(false);
         });

@@ -34,7 +34,7 @@ public class bgObjectAction : MonoBehaviour
         // The shape crosses 1920 units in 36 seconds.
         float t = 12.0f * 3;
         transform.localPosition = inPos;
-        WindowAction._Instance.ShowWindowAction(transform);
+        WindowAction._Instance.ShowWindowAction(transform, 0.5f);
         transform.DOLocalMove(toPos,t).SetEase(Ease.Linear).OnComplete(()=> 
         {
             WindowAction._Instance.HideWindowAction(transform);

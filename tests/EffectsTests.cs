@@ -44,6 +44,7 @@ namespace Tests
             {
                 Assert.True(positions[i] != moving[i].localPosition || scales[i] != moving[i].localScale, moving[i].name);
             }
+            Assert.All(firstShapes, shape => Assert.Equal(0.5f, shape.localScale.x, 3));
             Transform[] firstStars = Children("SmallStars");
             Assert.NotEmpty(firstStars);
 

@@ -33,7 +33,7 @@ namespace Tests
         /// <summary>
         /// After the merge one pair is left: in the inner 4x4 part, the top row or the right
         /// column (each scanned by its own loop), so play goes on; merging two 14s into 15 ends
-        /// the game even with a pair left.
+        /// the game even with a pair left, and the new maximum's title gives way to the game-over one.
         /// </summary>
         [Theory]
         [InlineData(2, 2, 2, 3, 7, false)]
@@ -46,6 +46,7 @@ namespace Tests
             MergeThePair();
             Assert.Equal(merged + 1, GameMgr._Instance.numArr[0, 3]);
             Assert.Equal(over, Shown("GameOverWindow"));
+            Assert.Equal(over, GameObject.Find("TipsTitleText").GetComponent<Text>().text == "没有可合成的数字！游戏失败！");
         }
     }
 }

@@ -32,6 +32,10 @@ namespace Tests
             Assert.Equal(("音乐：开", "Texture/Set/bgmOpen", false), (bgmText.text, bgmImg.sprite.name, music.bgm.mute));
             Assert.Equal(("音效：开", "Texture/Set/effectOpen", false), (effectText.text, effectImg.sprite.name, music.soundEffect.mute));
 
+            // Opened again while the close still plays: it stays open.
+            Run("click SetCloseBtn", "wait 0.1", "click SetBtn", "wait 0.2");
+            Assert.True(window.activeSelf);
+            Assert.Equal(1f, window.transform.localScale.x, 3);
             Run("click SetCloseBtn");
             Assert.True(window.activeSelf);
             Run("wait 0.2");

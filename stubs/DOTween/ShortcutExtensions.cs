@@ -124,6 +124,24 @@ namespace DG.Tweening
                 }));
         }
 
+        /// <summary>
+        /// Kills every playing tween of target (not those inside a sequence), as Kill does.
+        /// Returns how many were killed.
+        /// </summary>
+        public static int DOKill(this Component target, bool complete = false)
+        {
+            int count = 0;
+            foreach (Tween t in TweenManager.Playing())
+            {
+                if (t is Tweener tweener && tweener.target == target && !t.isKilled)
+                {
+                    t.Kill(complete);
+                    count++;
+                }
+            }
+            return count;
+        }
+
         private static Vector3 PointOnPath(Vector3[] way, float[] lengths, float f)
         {
             int last = way.Length - 1;

@@ -10,7 +10,7 @@ namespace DG.Tweening
     /// </summary>
     public class Tweener : Tween
     {
-        private readonly UnityEngine.Object target;
+        internal readonly UnityEngine.Object target;
         private readonly float duration;
         private readonly Action takeStart;
         private readonly Action<float> apply;
