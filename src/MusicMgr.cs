@@ -123,9 +123,9 @@ public class MusicMgr : MonoBehaviour
             case SoundEffectList.universalSound:
                 clip = Resources.Load<AudioClip>("Music/SoundEffect/universalSound");
                 break;
-            // getCoin plays on its own temporary source so overlapping coin sounds don't cut each
-            // other off; it checks effectMute itself because the mute on the shared source doesn't
-            // cover it.
+            // getCoin and goodJob play on their own temporary sources so overlapping sounds don't
+            // cut each other off; they check effectMute themselves because the mute on the shared
+            // source doesn't cover them.
             case SoundEffectList.getCoin:
                 if (!effectMute)
                 {
@@ -136,6 +136,7 @@ public class MusicMgr : MonoBehaviour
                 }
                 break;
             case SoundEffectList.goodJob:
+                if (!effectMute)
                 {
                     GameObject go = Instantiate(soundEffectPrefab, transform);
                     go.GetComponent<AudioSource>().clip = Resources.Load<AudioClip>("Music/SoundEffect/voicce_hit03_goodjob");
@@ -143,6 +144,7 @@ public class MusicMgr : MonoBehaviour
                     go.GetComponent<AudioSource>().Play();
                     go.GetComponent<AudioSource>().volume = 0.2f;
                     StartCoroutine(DestroyObj(go));
+                    StartCoroutine(DestroyObj(go1));
                 }
                 break;
         }

@@ -28,7 +28,14 @@ namespace Tests
             Run("click EffectBtn");
             Assert.Equal(("音效：关", "Texture/Set/effectClose", true, true),
                 (effectText.text, effectImg.sprite.name, music.soundEffect.mute, music.bgm.mute));
+            int sources = music.transform.childCount;
+            music.PlaySoundEffect(SoundEffectList.goodJob);
+            Assert.Equal(sources, music.transform.childCount);
             Run("click BgmBtn", "click EffectBtn");
+            music.PlaySoundEffect(SoundEffectList.goodJob);
+            Assert.NotEqual(sources, music.transform.childCount);
+            Run("wait 1.1");
+            Assert.Equal(sources, music.transform.childCount);
             Assert.Equal(("音乐：开", "Texture/Set/bgmOpen", false), (bgmText.text, bgmImg.sprite.name, music.bgm.mute));
             Assert.Equal(("音效：开", "Texture/Set/effectOpen", false), (effectText.text, effectImg.sprite.name, music.soundEffect.mute));
 
