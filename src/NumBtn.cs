@@ -159,13 +159,13 @@ public class NumBtn : MonoBehaviour
     public void AddNum()
     {
         num += 1;
-        state = 0;
         // Adding one turns a wildcard back into a normal number tile.
         if (isUniversal)
         {
             isUniversal = false;
         }
-        UpdateState(state);//更新
+        // A selected tile drops back to its cell as it goes back to state 0.
+        UpdateState(0);//更新
     }
 
     public void MoveToArrPos(int x,int y)

@@ -48,7 +48,8 @@ public class WordArtAction : MonoBehaviour
         wordArt.transform.DOLocalMove(new Vector3(0, 45, 0),wordArtTime);
         wordArt.transform.DOScale(1.4f, wordArtTime);
         
-        // Each call schedules its own hide, so calls in quick succession can hide the art early.
+        // A hide still pending from an earlier call is dropped, so the art stays its full time.
+        CancelInvoke("HideWordArt");
         Invoke("HideWordArt", wordArtAllTime);
     }
 

@@ -63,6 +63,7 @@ namespace Tests
 
             Run("tap 2 2", "wait 0.1");
             Assert.Equal(6, game.numArr[2, 2]);
+            Assert.True(Tile(2, 2).transform.localPosition.y < 15f);
             Assert.Equal("还差合成6次，即可获得道具。", streak.text);
             Assert.Contains("umMergeNum(6)", Host.Calls);
             Assert.Contains("updateGameAd(D-L-N-K-J-M)", Host.Calls);
@@ -75,6 +76,12 @@ namespace Tests
             // Column 1 lost rows 1 and 2: rows 3 and 4 close up in order, two new tiles on top.
             Run("wait 1");
             Assert.Null(GameObject.Find("WordArt"));
+            // A second new maximum soon after keeps its art up for the full 0.8 s.
+            game.wordArtAction.ShowWordArt();
+            Run("wait 0.5");
+            game.wordArtAction.ShowWordArt();
+            Run("wait 0.5");
+            Assert.NotNull(GameObject.Find("WordArt"));
             Assert.Equal(kept, new[] { game.numObjArr[1, 0], game.numObjArr[1, 1], game.numObjArr[1, 2] });
             Assert.Equal(new[] { 3, 4, 2 }, Column(1).Take(3));
             Assert.Equal(new Vector3(-180, 0, 0), kept[2].transform.localPosition);
