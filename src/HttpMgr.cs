@@ -74,7 +74,6 @@ public class HttpMgr : MonoBehaviour
         // 判断收不收到
         if (!string.IsNullOrEmpty(url))
         {
-            // The request is not disposed after use.
             UnityWebRequest uwr = UnityWebRequest.Get(url);
             yield return uwr.SendWebRequest();
 
@@ -89,6 +88,7 @@ public class HttpMgr : MonoBehaviour
                 // 网页返回的事件触发
                 HttpGetInstruct._Instance.GetInstructEvent(type);
             }
+            uwr.Dispose();
         }
         else
         {
@@ -130,6 +130,7 @@ public class HttpMgr : MonoBehaviour
                     CancelInvoke("WaitHongBaoTime");
                     // 将超时关闭
                     isWaitTimeOut = false;
+                    isNoWaitTimeOut = false;
                     // 发送超时的操作
                     Invoke("WaitHongBaoTime", waitIntervalTime);
                 }
@@ -175,13 +176,16 @@ public class HttpMgr : MonoBehaviour
                     }
                     else
                     {
-                        if (type == PostInstruct.Probability)
+                        if (type == PostInstruct.Probability && !isWaitTimeOut)
                         {
-                            // Any code other than 200 counts as a failed reward check.
+                            // Any code other than 200 counts as a failed reward check; the
+                            // pending timer is marked so it doesn't report it again.
+                            isNoWaitTimeOut = true;
                             HttpPostInstruct._Instance.ProbabilityEvent(false);
                         }
                     }
                 }
+                uwr.Dispose();
             }
         }
         else

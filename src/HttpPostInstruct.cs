@@ -110,6 +110,7 @@ public class HttpPostInstruct : MonoBehaviour
                     CancelInvoke("WaitHongBaoTime");
                     // 将超时关闭
                     isWaitTimeOut = false;
+                    isNoWaitTimeOut = false;
                     // 发送超时的操作
                     Invoke("WaitHongBaoTime", waitIntervalTime);
                     // The 0.85 s timer is started after the bridge call; a reply before it is

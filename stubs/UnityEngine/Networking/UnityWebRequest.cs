@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         private static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
@@ -64,6 +64,11 @@ namespace UnityEngine.Networking
             op.progress = 1;
             op.isDone = true;
             return op;
+        }
+
+        /// <summary>Nothing is held after SendWebRequest: the reply is already read and closed.</summary>
+        public void Dispose()
+        {
         }
     }
 }
