@@ -124,22 +124,16 @@ namespace DG.Tweening
                 }));
         }
 
-        /// <summary>
-        /// Kills every playing tween of target (not those inside a sequence), as Kill does.
-        /// Returns how many were killed.
-        /// </summary>
-        public static int DOKill(this Component target, bool complete = false)
+        /// <summary>Kills every playing tween of target (not those inside a sequence), as Kill does.</summary>
+        public static void DOKill(this Component target)
         {
-            int count = 0;
             foreach (Tween t in TweenManager.Playing())
             {
-                if (t is Tweener tweener && tweener.target == target && !t.isKilled)
+                if (t is Tweener tweener && tweener.target == target)
                 {
-                    t.Kill(complete);
-                    count++;
+                    t.Kill();
                 }
             }
-            return count;
         }
 
         private static Vector3 PointOnPath(Vector3[] way, float[] lengths, float f)
