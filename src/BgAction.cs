@@ -31,7 +31,7 @@ public class BgAction : MonoBehaviour
         for (int i = 0; i < index; i++)
         {
             yield return new WaitForSeconds(0.75f);
-            GameObject bgObject = (GameObject)Instantiate(prefab,transform);
+            GameObject bgObject = Instantiate(prefab,transform);
             bgObject.GetComponent<bgObjectAction>().Init();
         }
     }

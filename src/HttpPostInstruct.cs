@@ -197,7 +197,7 @@ public class HttpPostInstruct : MonoBehaviour
                 }
 
                 // Only the string "1" counts as a win.
-                bool judge = (result2.ToString()=="1")? true:false;
+                bool judge = result2.ToString()=="1";
                 ProbabilityEvent(judge);
                 break;
             // 领取红包
@@ -244,7 +244,7 @@ public class HttpPostInstruct : MonoBehaviour
 
         // 加一层保险，没中奖的话
         if (!judge)
-            Invoke("WaitChangeCanOnClick", 0.4f); ;
+            Invoke("WaitChangeCanOnClick", 0.4f);
     }
 
     /// <summary>

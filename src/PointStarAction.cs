@@ -40,12 +40,12 @@ public class PointStarAction : MonoBehaviour
         {
             // One small star per second. Each lives 1.5 seconds, so about two exist at once.
             yield return new WaitForSeconds(1.0f);
-            GameObject go = (GameObject)Instantiate(smallStarPrefab, smallStarPrefabsTransfrom.transform);
+            GameObject go = Instantiate(smallStarPrefab, smallStarPrefabsTransfrom.transform);
             // Integer Range: 50 units left or right at most, and 100 to 199 units down from the
             // spawn point.
             Vector3 endPos = go.transform.localPosition + new Vector3(Random.Range(-50, 50), Random.Range(-200, -100), 0);
             go.GetComponent<Image>().DOFade(0.5f, 1.5f);
-            go.transform.DOLocalMove(endPos, 1.5f).OnComplete(() => Destroy(go.gameObject));
+            go.transform.DOLocalMove(endPos, 1.5f).OnComplete(() => Destroy(go));
         }
     }
 }

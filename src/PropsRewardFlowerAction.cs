@@ -24,7 +24,7 @@ public class PropsRewardFlowerAction : MonoBehaviour {
         // 18 flowers, two per frame, so the burst spreads over 9 frames instead of one.
         for (int i = 0; i < 18; i++)
         {
-            GameObject go = (GameObject)Instantiate(flowerPrefab, transform);
+            GameObject go = Instantiate(flowerPrefab, transform);
             go.GetComponent<Flower>().Init(false);
             if(i % 2 == 0)
                 yield return null;

@@ -120,7 +120,7 @@ public class UserInfo : MonoBehaviour
         
         
         //刷新已经领取的红包数量，计算下一个红包金额
-        isSigned = int.Parse(data["is_signed"].ToString()) == 1?true:false;
+        isSigned = int.Parse(data["is_signed"].ToString()) == 1;
         // Finds the last finished day and takes the day after it, wrapping to day 0 after the
         // final day. With days 0 to 2 finished, day 3's gold is used.
         if(isSigned){

@@ -63,11 +63,6 @@ namespace UnityEngine
             return (T)Engine.Instantiate(original, parent);
         }
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Engine.Instantiate(original, parent);
-        }
-
         /// <summary>
         /// The object goes at the end of the frame; destroying null or a destroyed object does
         /// nothing.
