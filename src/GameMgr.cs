@@ -496,10 +496,9 @@ public class GameMgr : MonoBehaviour
         {
             for (int x = 0; x < 5; x++)
             {
-                // The "+ 1 - 1" cancels, so sibling = 24 - (y * 5 + x). Cell (0,0) ends last at
-                // index 24 and cell (4,4) ends first at index 0, so lower rows draw over higher
-                // ones.
-                int sibling = 24 - (y * 5 + (x + 1 - 1));
+                // Cell (0,0) ends last at index 24 and cell (4,4) ends first at index 0, so lower
+                // rows draw over higher ones.
+                int sibling = 24 - (y * 5 + x);
                 if (numObjArr[x, y] != null)
                 {
                     numObjArr[x, y].transform.SetSiblingIndex(sibling);
@@ -907,8 +906,7 @@ public class GameMgr : MonoBehaviour
     public void CreateMergeEffect()
     {
         GameObject effectObj = Instantiate(mergeEffectPrefab, numBtnRect);
-        Vector3 pos = new Vector3(onClickNumBtnObj.transform.localPosition.x, onClickNumBtnObj.transform.localPosition.y, onClickNumBtnObj.transform.localPosition.z);
-        effectObj.GetComponent<MergeEffect>().InitEffect(pos);
+        effectObj.GetComponent<MergeEffect>().InitEffect(onClickNumBtnObj.transform.localPosition);
     }
 
     /// <summary>
@@ -1005,8 +1003,7 @@ public class GameMgr : MonoBehaviour
     IEnumerator CreateNewNumBtnOver()
     {
         //等待新的Num按钮特效动画播放完毕
-        float time = 0.4f;
-        yield return new WaitForSeconds(time);
+        yield return new WaitForSeconds(0.4f);
         // When a streak reward is pending, input stays locked for the reward flow and the flag is
         // used up here; otherwise clicks are enabled again.
         if (!isSoundReward)

@@ -107,8 +107,7 @@ public class NumBtn : MonoBehaviour
         }
         else if (state == 1 && index == 0)
         {
-            Vector3 v = defaultPosition;
-            transform.DOLocalMove(v, 0.1f);
+            transform.DOLocalMove(defaultPosition, 0.1f);
         }
         state = index;
         switch (state)

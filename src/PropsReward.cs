@@ -127,8 +127,6 @@ public class PropsReward : MonoBehaviour
         // after 0.4 s in that case.
         if(judge)
         {
-            // 获得奖励类型
-            RewardType rewardType = RewardType.RedPacket;
             // 弹出红包奖励界面
             Invoke("ShowRedPacketWindow", 1.2f);
             // 初始化道具
@@ -138,7 +136,7 @@ public class PropsReward : MonoBehaviour
             GameMgr._Instance.canOnClick = false;
 
             // 游戏管理器创建奖励
-            GameMgr._Instance.CreateReward(rewardTargetObj, rewardType);
+            GameMgr._Instance.CreateReward(rewardTargetObj, RewardType.RedPacket);
         }
     }
 
@@ -147,12 +145,10 @@ public class PropsReward : MonoBehaviour
     /// </summary>
     public void RewardCoinEvent()
     {
-        // 获得奖励类型
-        RewardType rewardType = RewardType.Coin;
         // 设置数字按钮为不可点击
         GameMgr._Instance.canOnClick = false;
         // 游戏管理器创建奖励
-        GameMgr._Instance.CreateReward(rewardTargetObj, rewardType);
+        GameMgr._Instance.CreateReward(rewardTargetObj, RewardType.Coin);
     }
 
     /// <summary>
