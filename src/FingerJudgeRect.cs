@@ -72,17 +72,17 @@ public class FingerJudgeRect : MonoBehaviour, IPointerEnterHandler,IPointerExitH
         // Deltas are in screen pixels, and no minimum distance is applied.
         float fy = endFingerPos.y - startFingerPos.y;
         // 判断绝对值
-        float jdzx = Mathf.Abs(fx);
-        float jdzy = Mathf.Abs(fy);
+        float absX = Mathf.Abs(fx);
+        float absY = Mathf.Abs(fy);
         // 没有移动
-        if (jdzx == jdzy && jdzx == 0)
+        if (absX == absY && absX == 0)
         {
             Debug.Log("null");
             // Only an exactly zero movement counts as no swipe.
             return FingerDirection.Null;
         }
         // 水平移动
-        else if (jdzx >= jdzy)
+        else if (absX >= absY)
         {
             // A tie between |dx| and |dy| counts as horizontal: (5, 5) gives Right.
             if (fx > 0)

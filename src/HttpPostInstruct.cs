@@ -169,7 +169,7 @@ public class HttpPostInstruct : MonoBehaviour
             }
         }
 
-        JsonData m_Data = JsonMapper.ToObject(input);
+        JsonData data = JsonMapper.ToObject(input);
         switch (index)
         {
             // 游戏配置项请求
@@ -178,15 +178,15 @@ public class HttpPostInstruct : MonoBehaviour
             // 用户信息
             case PostInstruct.UserInfo:
                 // The user-info reply uses "status" rather than "code".
-                if (m_Data["status"].ToString() == "200")
+                if (data["status"].ToString() == "200")
                 {
-                    JsonData result = m_Data["result"];
+                    JsonData result = data["result"];
                     UserInfo._Instance.InitUserInfo(result);
                 }break;
             // 中奖概率
             case PostInstruct.Probability:
                 // Throws if result or is_send is missing.
-                JsonData result2 = m_Data["result"]["is_send"];
+                JsonData isSend = data["result"]["is_send"];
 
                 // 新手引导时直接领取红包
                 if (GameMgr._Instance.isNoviceGuidance)
@@ -197,14 +197,14 @@ public class HttpPostInstruct : MonoBehaviour
                 }
 
                 // Only the string "1" counts as a win.
-                bool judge = result2.ToString()=="1";
+                bool judge = isSend.ToString()=="1";
                 ProbabilityEvent(judge);
                 break;
             // 领取红包
             case PostInstruct.Hongbao:
-                JsonData result3 = m_Data["result"];
+                JsonData hongbaoResult = data["result"];
                 // 将返回的值传入到红包方法中
-                UserInfo._Instance.GetHongBao(result3, hongbao_type); break;
+                UserInfo._Instance.GetHongBao(hongbaoResult, hongbao_type); break;
         }
     }
 

@@ -28,9 +28,9 @@ public class NewNumBtnEffectAction : MonoBehaviour
     }
     private void PlayAction()
     {
-        Vector3 targePos = new Vector3(126, -126, 0);
+        Vector3 targetPos = new Vector3(126, -126, 0);
         // The highlight runs diagonally from (-126,126) to (126,-126) in 1 second.
-        Tweener t = hightLight.transform.DOLocalMove(targePos,1.0f);
+        Tweener t = hightLight.transform.DOLocalMove(targetPos,1.0f);
         if (!this.isLoop)
         {
             t.OnComplete(()=>

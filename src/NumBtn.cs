@@ -328,16 +328,16 @@ public class NumBtn : MonoBehaviour
     {
         // More meetings give faster and wider wobbles: index 4 gives 0.1 s steps, 16 degrees and 2
         // loops. index must not be 0.
-        float count = 0.4f / index;
+        float time = 0.4f / index;
         int loop = (int)(0.25f * index) + 1;
-        int back = index * 4;//角度
+        int angle = index * 4;//角度
 
         Sequence seq = DOTween.Sequence();
-        Tween t1 = transform.DOLocalRotate(new Vector3(0, 0, back), count / 4, RotateMode.Fast);
-        Tween t2 = transform.DOLocalRotate(new Vector3(0, 0, -back), count / 2, RotateMode.Fast);
-        Tween t3 = transform.DOLocalRotate(new Vector3(0, 0, back / 2), count * 3 / 4, RotateMode.Fast);
-        Tween t4 = transform.DOLocalRotate(new Vector3(0, 0, -back / 2), count / 2, RotateMode.Fast);
-        Tween t5 = transform.DOLocalRotate(new Vector3(0, 0, 0), count / 4, RotateMode.Fast);
+        Tween t1 = transform.DOLocalRotate(new Vector3(0, 0, angle), time / 4, RotateMode.Fast);
+        Tween t2 = transform.DOLocalRotate(new Vector3(0, 0, -angle), time / 2, RotateMode.Fast);
+        Tween t3 = transform.DOLocalRotate(new Vector3(0, 0, angle / 2), time * 3 / 4, RotateMode.Fast);
+        Tween t4 = transform.DOLocalRotate(new Vector3(0, 0, -angle / 2), time / 2, RotateMode.Fast);
+        Tween t5 = transform.DOLocalRotate(new Vector3(0, 0, 0), time / 4, RotateMode.Fast);
 
         seq.Append(t1);
         seq.Append(t2);

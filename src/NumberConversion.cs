@@ -21,23 +21,23 @@ public class NumberConversion : MonoBehaviour
     {
         string str = number.ToString();
         List<char> list = new List<char>();
-        int num = 0;
+        int digitCount = 0;
         for (int i = str.Length - 1; i >=0 ; i--)
         {
             list.Add(str[i]);
-            num += 1;
-            if (num == 3 && i!=0)
+            digitCount += 1;
+            if (digitCount == 3 && i!=0)
             {
-                num = 0;
+                digitCount = 0;
                 list.Add(',');
             }
         }
-        string str2 = "";
+        string result = "";
         for (int i = list.Count-1; i >=0; i--)
         {
-            str2 += list[i].ToString();
+            result += list[i].ToString();
         }
-        return str2;
+        return result;
     }
     public int GetNumber(string str)
     {

@@ -44,8 +44,8 @@ public class PropsRewardLightActioin : MonoBehaviour {
     private void LightAction()
     {
         this.lightImg.transform.localPosition = this.defaultPosition;
-        Vector3 targeVector = new Vector3(600, 0, 0);
-        Tweener t = this.lightImg.transform.DOLocalMove(targeVector, this.actionTime);
+        Vector3 targetVector = new Vector3(600, 0, 0);
+        Tweener t = this.lightImg.transform.DOLocalMove(targetVector, this.actionTime);
         t.SetLoops(-1);
         // The id ties this tween to SetActionState. Play and Pause act on every tween with this
         // id.

@@ -122,22 +122,22 @@ public class RandomProbability : MonoBehaviour
     /// </summary>
     public int GetRandom()
     {
-        int RandKey = 0;
-        double RandValue = Random.value;
+        int randKey = 0;
+        double randValue = Random.value;
         double total = 0;
         for (int i = 0; i < elements.Count; i++)
         {
             total += elements[i].Value;
             // A zero weight adds nothing to the total, so a key weighted 0 is never picked after a
             // nonzero one.
-            if (RandValue <= total)
+            if (randValue <= total)
             {
-                RandKey = elements[i].Key;
+                randKey = elements[i].Key;
                 break;
             }
         }
         // Returns 0 when the table is empty or the roll is above the final total. That can happen
         // if a float total ends just under 1 and the roll is 1.0.
-        return RandKey;
+        return randKey;
     }
 }

@@ -32,7 +32,7 @@ public class RedPacketWindowAction : MonoBehaviour
     /// Number of red packet closes allowed before an ad is shown from Hide.
     /// </summary>
     private int showAdMaxNum = 3;
-    private int isShowAd;
+    private int showAdNum;
 
     //获得红包弹出框
     public GameObject redPacketTip;
@@ -48,7 +48,7 @@ public class RedPacketWindowAction : MonoBehaviour
     void Start()
     {
         // Counter counts down from 3; the fourth close shows ad 1, then it refills.
-        isShowAd = showAdMaxNum;
+        showAdNum = showAdMaxNum;
         InitAction();
     }
 
@@ -227,14 +227,14 @@ public class RedPacketWindowAction : MonoBehaviour
         {
             getRedPacketAction.GetComponent<GetRedPacketActions>().Init();
         }
-        else if (isShowAd == 0)
+        else if (showAdNum == 0)
         {
-            isShowAd = showAdMaxNum;
+            showAdNum = showAdMaxNum;
             AndroidStudioTest._Instance.ShowAd(1);
         }
         else
         {
-            isShowAd--;
+            showAdNum--;
         }
         
 

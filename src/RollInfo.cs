@@ -143,26 +143,26 @@ public class RollInfo : MonoBehaviour
         // 将跑马灯的信息文本的位置重置
         info.transform.localPosition = new Vector3(1000, 0, 0);
         // 最终运行到哪里
-        float moveWz = 0;
+        float moveDistance = 0;
 
         // 如果文本的宽度大于10，我们让他的最终位置是他的宽度加上显示的宽度，否则最终位置就为2000
         if(info.GetComponent<RectTransform>().rect.width>10)
         {
             // The width used is the one before the new text is laid out, so it may still belong to
             // the previous message. A width of 600 gives a distance of 1600.
-            moveWz = info.GetComponent<RectTransform>().rect.width + 1000;
+            moveDistance = info.GetComponent<RectTransform>().rect.width + 1000;
         }
         else
         {
             // Used when the reported width is 10 or less.
-            moveWz = 2000;
+            moveDistance = 2000;
         }
 
         // 跑马灯需要移动的数值
-        Vector3 endV3 = new Vector3(-moveWz, 0, 0);
+        Vector3 endV3 = new Vector3(-moveDistance, 0, 0);
 
         // 要移动的数值 / 不同不能改变的移动速度
-        float endTime = moveWz / moveSpeed;
+        float endTime = moveDistance / moveSpeed;
 
         // 跑马灯信息移动的方法
         var temp = info.transform.DOLocalMove(endV3, endTime);

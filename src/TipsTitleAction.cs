@@ -139,7 +139,7 @@ public class TipsTitleAction : MonoBehaviour
 
     private string GetWithDrawText()
     {
-        double monry = 0;
+        double money = 0;
         int num = 0;
         string ret = "";
 
@@ -147,33 +147,33 @@ public class TipsTitleAction : MonoBehaviour
         // is shown. Tier 1 is skipped for old users.
         if (GameMgr._Instance.playerMaxNumBtnNum <= UserInfo._Instance.withdraw_merge1 && !UserInfo._Instance.withdraw1 && !UserInfo._Instance.isOldUser)
         {
-            monry = UserInfo._Instance.withdraw_money1;
+            money = UserInfo._Instance.withdraw_money1;
             num = UserInfo._Instance.withdraw_merge1;
         }
         else if (GameMgr._Instance.playerMaxNumBtnNum < UserInfo._Instance.withdraw_merge2 && !UserInfo._Instance.withdraw2)
         {
-            monry = UserInfo._Instance.withdraw_money2;
+            money = UserInfo._Instance.withdraw_money2;
             num = UserInfo._Instance.withdraw_merge2;
         }
         else if (GameMgr._Instance.playerMaxNumBtnNum < UserInfo._Instance.withdraw_merge3 && !UserInfo._Instance.withdraw3)
         {
-            monry = UserInfo._Instance.withdraw_money3;
+            money = UserInfo._Instance.withdraw_money3;
             num = UserInfo._Instance.withdraw_merge3;
         }
         else if (!UserInfo._Instance.withdraw4)
         {
-            monry = UserInfo._Instance.withdraw_money4;
+            money = UserInfo._Instance.withdraw_money4;
             num = UserInfo._Instance.withdraw_merge4;
         }
 
         // Both zero is read as no tier, including a tier whose configured values are zero.
-        if (monry == 0 && num == 0)
+        if (money == 0 && num == 0)
         {
             ret = "null";
         }
         else
         {
-            ret = "合成" + num + "可以提现" + monry + "元微信红包";
+            ret = "合成" + num + "可以提现" + money + "元微信红包";
         }
 
         return ret;

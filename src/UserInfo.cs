@@ -79,23 +79,23 @@ public class UserInfo : MonoBehaviour
         withdraw4=true;
         
         // Only ids 1 to 4 are read, and the merge count comes from continue_login.
-        foreach(LitJson.JsonData withWraeNode in withDraws){
-            if(withWraeNode["id"].ToString()=="1"){
+        foreach(LitJson.JsonData withdrawNode in withDraws){
+            if(withdrawNode["id"].ToString()=="1"){
                 withdraw1 = false;
-                withdraw_money1 = double.Parse(withWraeNode["money"].ToString());
-                withdraw_merge1 = int.Parse(withWraeNode["continue_login"].ToString());
-            }else if(withWraeNode["id"].ToString()=="2"){
+                withdraw_money1 = double.Parse(withdrawNode["money"].ToString());
+                withdraw_merge1 = int.Parse(withdrawNode["continue_login"].ToString());
+            }else if(withdrawNode["id"].ToString()=="2"){
                 withdraw2 = false;
-                withdraw_money2 = double.Parse(withWraeNode["money"].ToString());
-                withdraw_merge2 = int.Parse(withWraeNode["continue_login"].ToString());
-            }else if(withWraeNode["id"].ToString()=="3"){
+                withdraw_money2 = double.Parse(withdrawNode["money"].ToString());
+                withdraw_merge2 = int.Parse(withdrawNode["continue_login"].ToString());
+            }else if(withdrawNode["id"].ToString()=="3"){
                 withdraw3 = false;
-                withdraw_money3 = double.Parse(withWraeNode["money"].ToString());
-                withdraw_merge3 = int.Parse(withWraeNode["continue_login"].ToString());
-            }else if(withWraeNode["id"].ToString()=="4"){
+                withdraw_money3 = double.Parse(withdrawNode["money"].ToString());
+                withdraw_merge3 = int.Parse(withdrawNode["continue_login"].ToString());
+            }else if(withdrawNode["id"].ToString()=="4"){
                 withdraw4 = false;
-                withdraw_money4 = double.Parse(withWraeNode["money"].ToString());
-                withdraw_merge4 = int.Parse(withWraeNode["continue_login"].ToString());
+                withdraw_money4 = double.Parse(withdrawNode["money"].ToString());
+                withdraw_merge4 = int.Parse(withdrawNode["continue_login"].ToString());
             }
         }
 

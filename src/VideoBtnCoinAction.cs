@@ -39,7 +39,7 @@ public class VideoBtnCoinAction : MonoBehaviour
     private void PlayAction()
     {
         //得到Sequence序列对象
-        Sequence jxy = DOTween.Sequence();
+        Sequence seq = DOTween.Sequence();
 
         Tween up11 = coins[0].transform.DOLocalMoveY(30, 0.1f);
         Tween up12 = coins[0].transform.DOLocalMoveY(-10, 0.1f);
@@ -50,15 +50,15 @@ public class VideoBtnCoinAction : MonoBehaviour
         Tween up31 = coins[2].transform.DOLocalMoveY(30, 0.1f);
         Tween up32 = coins[2].transform.DOLocalMoveY(-10, 0.1f);
 
-        jxy.Append(up11);
-        jxy.Append(up12);
+        seq.Append(up11);
+        seq.Append(up12);
 
-        jxy.Append(up21);
-        jxy.Append(up22);
+        seq.Append(up21);
+        seq.Append(up22);
 
-        jxy.Append(up31);
-        jxy.Append(up32);
+        seq.Append(up31);
+        seq.Append(up32);
 
-        jxy.SetEase(Ease.Linear);
+        seq.SetEase(Ease.Linear);
     }
 }
