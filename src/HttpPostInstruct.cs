@@ -66,9 +66,6 @@ public class HttpPostInstruct : MonoBehaviour
     {
     }
 
-    /// <summary>
-    /// Not called in the shown code.
-    /// </summary>
     private void Test()
     {
         SendPostInstruct(PostInstruct.MePageconfig);

@@ -47,7 +47,6 @@ public class PropsReward : MonoBehaviour
     /// <param name="obj"></param>
     public void GetNewNumBtnReward(GameObject obj)
     {
-        // Nothing in the shown code calls this method.
         Debug.Log("暂未使用");
 
         // 是否调取红包奖励界面
