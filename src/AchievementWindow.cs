@@ -65,7 +65,7 @@ public class AchievementWindow : MonoBehaviour
         for (int i = 0; i < achievementList.Count; i++)
         {
             // List position i matches value 8+i because the entries were added in creation order.
-            achievementList[i].GetComponent<Achievement>().Init(8+i);
+            achievementList[i].Init(8+i);
         }
     }
 }

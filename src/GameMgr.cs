@@ -544,13 +544,13 @@ public class GameMgr : MonoBehaviour
                         }
                     }
                     //奖励不参加合并
-                    if (onClickNumBtnObj.GetComponent<NumBtn>().isUniversal)
+                    if (onClickNumBtnObj.isUniversal)
                     {
                         MusicMgr._Instance.PlaySoundEffect(SoundEffectList.noMerger);
                         return;
                     }
                     numBtnsList = GetNumBtnList(onClickNumBtnObj.arrPosition);
-                    onClickNumBtnObj.GetComponent<NumBtn>().state = 0;
+                    onClickNumBtnObj.state = 0;
                     // A group of one is not a merge. Entry into the second stage is refused and
                     // the tap is undone.
                     if (numBtnsList.Count == 1)//如果连接数为1，则取消
@@ -561,7 +561,7 @@ public class GameMgr : MonoBehaviour
                         return;
                     }
                     JudgeFingerTip(onClickNumBtnObj.state);
-                    onClickNumBtnObj.GetComponent<NumBtn>().UpdateState(1);
+                    onClickNumBtnObj.UpdateState(1);
                     MusicMgr._Instance.PlaySoundEffect(SoundEffectList.firstOnClick);
                     break;
                 case 1:
@@ -581,7 +581,7 @@ public class GameMgr : MonoBehaviour
                 }
             }
             //奖励不参加合并
-            if (onClickNumBtnObj.GetComponent<NumBtn>().isUniversal)
+            if (onClickNumBtnObj.isUniversal)
             {
                 MusicMgr._Instance.PlaySoundEffect(SoundEffectList.noMerger);
                 return;
@@ -612,12 +612,12 @@ public class GameMgr : MonoBehaviour
 
         // The clicked tile is marked visited before the fill starts so no neighbour can add it
         // back to the list.
-        onClickNumBtnObj.GetComponent<NumBtn>().state = 1;
+        onClickNumBtnObj.state = 1;
 
         onClickNumBtnObj.arrMovePosition = onClickNumBtnObj.transform.localPosition;
 
         //当前按钮本身
-        numList.Add(onClickNumBtnObj.GetComponent<NumBtn>());
+        numList.Add(onClickNumBtnObj);
 
         JudgeAddNumBtnList(numList, (int)pos.x, (int)pos.y);
 

@@ -76,7 +76,7 @@ public class NumBtn : MonoBehaviour
         {
             return;
         }
-        GameMgr._Instance.OnClickNumBtnEvent(transform.GetComponent<NumBtn>());
+        GameMgr._Instance.OnClickNumBtnEvent(this);
     }
 
     #region 状态
